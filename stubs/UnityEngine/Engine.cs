@@ -54,6 +54,7 @@ namespace UnityEngine {
 			}
 			foreach (GameObject obj in doomed.Where (d => d.Value <= Time.time).Select (d => d.Key).ToList ()) {
 				doomed.Remove (obj);
+				// Out of the scene, as a prefab is, and out of its parent.
 				Prefab (obj);
 				obj.transform.parent = null;
 			}
