@@ -27,7 +27,6 @@ namespace UnityEngine {
 		public static void Frame () {
 			Time.deltaTime = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60);
 			Time.time += Time.deltaTime;
-			Time.timeSinceLevelLoad = Time.time;
 			List<GameObject> live = objects.ToList ();
 			List<MonoBehaviour> scripts = live.SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ();
 			foreach (MonoBehaviour script in scripts.Where (s => !s.started)) {
@@ -85,9 +84,8 @@ namespace UnityEngine {
 			touched.Clear ();
 			Input.Clear ();
 			Input.mousePosition = new Vector3 ();
-			Time.time = Time.timeSinceLevelLoad = 0;
+			Time.time = 0;
 			Application.targetFrameRate = -1;
 		}
 	}
 }
-

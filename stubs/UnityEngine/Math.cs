@@ -63,7 +63,8 @@ namespace UnityEngine {
 	}
 
 	public static class Time {
-		public static float time, deltaTime, timeSinceLevelLoad;
+		public static float time, deltaTime;
+		public static float timeSinceLevelLoad => time;
 	}
 
 	public static class Application {
