@@ -14,8 +14,8 @@ public class Flag : MonoBehaviour {
 	void OnTriggerStay2D (Collider2D col) {
 		// A player pressing use while touching the flag picks it up and rides offset above their
 		// position.
-		if (col.gameObject.tag == "Player1" && Input.GetAxis ("Fire2") == 1 || 
-            col.gameObject.tag == "Player2" && Input.GetAxis ("Fire2_P2") == 1
+		if ((col.gameObject.tag == "Player1" && Input.GetAxis ("Fire2") == 1 || 
+            col.gameObject.tag == "Player2" && Input.GetAxis ("Fire2_P2") == 1)
             && !(gameObject.transform.parent.gameObject.tag.Contains("Player"))) {
 			gameObject.transform.parent = col.gameObject.transform;
 			transform.position = col.gameObject.transform.position + new Vector3 (-0.5f, 0.5f, 0.01f);

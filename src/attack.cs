@@ -51,12 +51,12 @@ public class attack : MonoBehaviour {
 
 				if (myParent.faceingLeft) {
 					GameObject bomba = Instantiate (bomb, transform.parent.transform.position + new Vector3 (-1, 0, 0), Quaternion.identity) as GameObject;
-					bomba.GetComponent<Rigidbody2D> ().AddForce (new Vector3 (10, 0, 0));
+					bomba.GetComponent<Rigidbody2D> ().AddForce (new Vector3 (-10, 0, 0));
 					// The thrower ignores its own bomb so it cannot collide on spawn.
 					Physics2D.IgnoreCollision (myParent.GetComponent<BoxCollider2D> (), bomba.GetComponent<CircleCollider2D> ());
 				} else {
 					GameObject bomba = Instantiate (bomb, transform.parent.transform.position + new Vector3 (1, 0, 0), Quaternion.identity) as GameObject;
-					bomba.GetComponent<Rigidbody2D> ().AddForce (new Vector3 (-10, 0, 0));
+					bomba.GetComponent<Rigidbody2D> ().AddForce (new Vector3 (10, 0, 0));
 					Physics2D.IgnoreCollision (myParent.GetComponent<BoxCollider2D> (), bomba.GetComponent<CircleCollider2D> ());
 				}
 			}

@@ -132,6 +132,8 @@ public class JobTests {
 		Assert.Equal (0, flag.position.x);
 		Run ("touch=flag,Player2 Fire2_P2=1");
 		Assert.True (Player (2).hasFlag);
+		Run ("touch=flag,Player1 Fire2=1");
+		Assert.Equal (Find ("Player2").transform, flag.parent);
 		Run ("move=Player2,0,-11");
 		Assert.Equal (Find ("Pole").transform, flag.parent);
 	}
