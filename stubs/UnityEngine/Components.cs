@@ -64,8 +64,8 @@ namespace UnityEngine {
 
 	// An orthographic camera.
 	public class Camera : Behaviour {
-		public float orthographicSize = 5;
-		public int pixelWidth = 800, pixelHeight = 600;
+		const float orthographicSize = 5;
+		const int pixelWidth = 800, pixelHeight = 600;
 
 		public static Camera main => GameObject.FindGameObjectWithTag ("MainCamera")?.GetComponent<Camera> ();
 
