@@ -3,9 +3,9 @@ using UnityEngine;
 
 public class player : MonoBehaviour {
 
-	private int cooldown1;
-	private int cooldown2;
-	private int cooldown3;
+	private int cooldownExplosion;
+	private int cooldownSword;
+	private int cooldownBullet;
 	public int health;
 	public int lives;
 	public bool dead;
@@ -30,9 +30,9 @@ public class player : MonoBehaviour {
     private string playerkey = "";
 
     void Start () {
-		cooldown1 = 0;
-		cooldown2 = 0;
-		cooldown3 = 0;
+		cooldownExplosion = 0;
+		cooldownSword = 0;
+		cooldownBullet = 0;
 		dead = false;
 		anim = GetComponent<Animator> ();
 		spr = GetComponent<SpriteRenderer> ();
@@ -52,9 +52,9 @@ public class player : MonoBehaviour {
 
 	void Update () {
 				
-		cooldown1--;
-		cooldown2--;
-		cooldown3--;
+		cooldownExplosion--;
+		cooldownSword--;
+		cooldownBullet--;
 
 		// Dead players are parked off screen and skip all input.
 		if (dead) {
@@ -214,8 +214,8 @@ public class player : MonoBehaviour {
 		}
         // Separate cooldowns keep one overlap from hitting every frame: explosions deal two and
         // clamp at zero, sword hits and bullets deal one.
-        if (col.gameObject.tag == "explosion"  && cooldown1 < 0) {
-			cooldown1 = 30;
+        if (col.gameObject.tag == "explosion"  && cooldownExplosion < 0) {
+			cooldownExplosion = 30;
 			health -=2; 
             if (health < 0) {
                 health = 0;
@@ -223,13 +223,13 @@ public class player : MonoBehaviour {
             Destroy(col.gameObject);
         }
 
-        if (col.gameObject.tag == "attack" && col.GetComponentInParent<player>().hasFlag == false && cooldown2 < 0) {
-           cooldown2 = 10;
+        if (col.gameObject.tag == "attack" && col.GetComponentInParent<player>().hasFlag == false && cooldownSword < 0) {
+           cooldownSword = 10;
             health-- ;
         }
 
-        if (col.gameObject.tag == "bullet" && cooldown3 < 0) {
-            cooldown3 = 30;
+        if (col.gameObject.tag == "bullet" && cooldownBullet < 0) {
+            cooldownBullet = 30;
             health--;
             Destroy(col.gameObject);
         }
