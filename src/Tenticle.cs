@@ -8,8 +8,8 @@ public class Tenticle : MonoBehaviour {
     public Vector2 pos;
     private bool lunge;
     private bool up;
-    private float yClick;
-    private float xClick;
+    private float targetY;
+    private float targetX;
     private bool left;
     private bool moved;
     void Start () {
@@ -36,15 +36,15 @@ public class Tenticle : MonoBehaviour {
             targeted = true;
 
             if (targeted) {
-                yClick = UnityEngine.Random.Range(-5, 5);
-                xClick = UnityEngine.Random.Range(-8, 8);
+                targetY = UnityEngine.Random.Range(-5, 5);
+                targetX = UnityEngine.Random.Range(-8, 8);
 
-                target.transform.position = new Vector2(xClick, yClick);
+                target.transform.position = new Vector2(targetX, targetY);
 
                 // Rise target is three units above the chosen point so the tip reaches it.
-                yClick += 3;
+                targetY += 3;
 
-                if (xClick < 0) {
+                if (targetX < 0) {
                     left = true;
                 } else {
                     left = false;
@@ -77,7 +77,7 @@ public class Tenticle : MonoBehaviour {
             }
             if (up) {
                 transform.position += new Vector3(0, 10, 0) * Time.deltaTime;
-                if (transform.position.y >= yClick) {
+                if (transform.position.y >= targetY) {
                     up = false;
                 }
             } else {
