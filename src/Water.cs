@@ -27,7 +27,7 @@ public class Water : MonoBehaviour {
                 z = 0; y = 0;
             }
 
-			newWave = Instantiate(waveObj, transform.position + new Vector3(i/2*3,y,z), Quaternion.identity) as GameObject;
+			newWave = Instantiate(waveObj, transform.position + new Vector3(i/2*3,y,z), Quaternion.identity);
             newWave.transform.name = "wave" + (i+1);
             newWave.gameObject.GetComponent<Wave>().offset = i;
             newWave.gameObject.GetComponent<SpriteRenderer>().sprite = wave[UnityEngine.Random.Range(0, 3)];

@@ -50,12 +50,12 @@ public class attack : MonoBehaviour {
 				cooldownBomb = 30;
 
 				if (myParent.faceingLeft) {
-					GameObject bomba = Instantiate (bomb, transform.parent.transform.position + new Vector3 (-1, 0, 0), Quaternion.identity) as GameObject;
+					GameObject bomba = Instantiate (bomb, transform.parent.transform.position + new Vector3 (-1, 0, 0), Quaternion.identity);
 					bomba.GetComponent<Rigidbody2D> ().AddForce (new Vector3 (-10, 0, 0));
 					// The thrower ignores its own bomb so it cannot collide on spawn.
 					Physics2D.IgnoreCollision (myParent.GetComponent<BoxCollider2D> (), bomba.GetComponent<CircleCollider2D> ());
 				} else {
-					GameObject bomba = Instantiate (bomb, transform.parent.transform.position + new Vector3 (1, 0, 0), Quaternion.identity) as GameObject;
+					GameObject bomba = Instantiate (bomb, transform.parent.transform.position + new Vector3 (1, 0, 0), Quaternion.identity);
 					bomba.GetComponent<Rigidbody2D> ().AddForce (new Vector3 (10, 0, 0));
 					Physics2D.IgnoreCollision (myParent.GetComponent<BoxCollider2D> (), bomba.GetComponent<CircleCollider2D> ());
 				}
@@ -65,12 +65,12 @@ public class attack : MonoBehaviour {
 				cooldownGun = 30;
 
 				if (myParent.faceingLeft) {
-					GameObject bull = Instantiate (bullet, myParent.transform.position - new Vector3 (1, 0, 0), Quaternion.identity) as GameObject;
+					GameObject bull = Instantiate (bullet, myParent.transform.position - new Vector3 (1, 0, 0), Quaternion.identity);
 					bull.GetComponent<Rigidbody2D> ().velocity = new Vector3 (-10, 0, 0);
 					// Bullets are removed after two seconds if they hit nothing.
 					Destroy (bull, 2);
 				} else {
-					GameObject bull = Instantiate (bullet, myParent.transform.position + new Vector3 (1, 0, 0), Quaternion.identity) as GameObject;
+					GameObject bull = Instantiate (bullet, myParent.transform.position + new Vector3 (1, 0, 0), Quaternion.identity);
 					bull.GetComponent<Rigidbody2D> ().velocity = new Vector3 (10, 0, 0);
 					Destroy (bull, 2);
 				}
