@@ -1,8 +1,6 @@
 using UnityEngine;
 
 public class CannonAreaCheck : MonoBehaviour {
-    public CannonAreaCheck() {
-    }
 
     /// <summary>
     /// Only mounts when nobody holds the cannon and the shared player countdown has expired, which

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class GroundCheck : MonoBehaviour {
     private player player;
-    public GroundCheck() {
-    }
 	void Start () {
 		this.player = gameObject.GetComponentInParent <player>();
 	}
